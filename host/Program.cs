@@ -57,7 +57,13 @@ public static class Program
 
     static void Touch(string tag)
     {
-        GameObject car = CarController.instance.gameObject;
+        CarController selected = UnityEngine.Object.FindObjectOfType<CarController>();
+        if (selected == null)
+        {
+            Console.WriteLine("no car in this scene");
+            return;
+        }
+        GameObject car = selected.gameObject;
         GameObject other = Engine.objects.FirstOrDefault(go => go.tag == tag && go.activeInHierarchy && !go.transform.IsChildOf(car.transform)) ?? new GameObject(tag) { tag = tag };
         car.BroadcastMessage("OnTriggerEnter2D", other.GetComponent<Collider2D>() ?? other.AddComponent<Collider2D>());
         car.BroadcastMessage("OnCollisionEnter2D", new Collision2D { gameObject = other });
