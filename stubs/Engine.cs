@@ -58,7 +58,7 @@ namespace UnityEngine
             if (Time.timeScale > 0)
             {
                 Pass("FixedUpdate", Running, s => { });
-                foreach (Rigidbody2D body in Active<Rigidbody2D>())
+                foreach (Rigidbody2D body in Components<Rigidbody2D>())
                 {
                     body.Step();
                 }
@@ -74,7 +74,6 @@ namespace UnityEngine
             Pass("LateUpdate", Running, s => { });
             Time.time += Time.deltaTime;
             frameCount++;
-            down = null;
             if (pending != null && pending.allowSceneActivation)
             {
                 pending.isDone = true;
@@ -103,7 +102,7 @@ namespace UnityEngine
             return script.started && script.enabled;
         }
 
-        static IEnumerable<T> Active<T>()
+        static IEnumerable<T> Components<T>()
         {
             return objects.ToArray().SelectMany(go => go.GetComponents<T>());
         }
@@ -111,7 +110,7 @@ namespace UnityEngine
         static bool Pass(string message, Func<MonoBehaviour, bool> due, Action<MonoBehaviour> mark)
         {
             bool called = false;
-            foreach (MonoBehaviour script in Active<MonoBehaviour>())
+            foreach (MonoBehaviour script in Components<MonoBehaviour>())
             {
                 if (script.gameObject.activeInHierarchy && due(script))
                 {

@@ -53,10 +53,8 @@ public class SplashTests : GameTest
     [Fact]
     public void BarFillsThenHomePageLoads()
     {
-        Engine.Reset();
-        Scenes.Register();
-        Engine.Load("Splash");
-        Run("frames 60");
+        Open("Splash");
+        Run("frames 59");
         Assert.Equal("60%", Get<UnityEngine.UI.Text>("Percent").text);
         Assert.Equal(0.6f, Get<UnityEngine.UI.Image>("Bar").fillAmount, 3);
         Run("frames 41");
