@@ -22,8 +22,8 @@ public static class Program
         {
             case null:
                 return;
-            case "frames":
-                for (int i = 0; i < int.Parse(words[1]); i++)
+            case "frames" when words.Length > 1 && int.TryParse(words[1], out int count):
+                for (int i = 0; i < count; i++)
                 {
                     Engine.Frame();
                 }
@@ -31,7 +31,7 @@ public static class Program
             case "show":
                 Show();
                 return;
-            case "click":
+            case "click" when words.Length > 2:
                 GameObject target = GameObject.Find(words[1]);
                 if (target == null)
                 {
@@ -42,10 +42,10 @@ public static class Program
                     target.SendMessage(words[2], words.Length < 4 ? null : int.TryParse(words[3], out int number) ? number : words[3]);
                 }
                 break;
-            case "key":
-                Engine.PressKey(Enum.Parse<KeyCode>(words[1]));
+            case "key" when words.Length > 1 && Enum.TryParse(words[1], out KeyCode key):
+                Engine.PressKey(key);
                 break;
-            case "touch":
+            case "touch" when words.Length > 1:
                 Touch(words[1]);
                 break;
             default:

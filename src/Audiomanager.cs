@@ -45,7 +45,7 @@ public class Audiomanager : MonoBehaviour
     public void unmute(string name)
     {
         Sound sound = Array.Find(sounds, (Sound) => Sound.name == name);
-        sound.source.volume = 1;
+        sound.source.volume = sound.volume;
     }
 
 }

@@ -30,7 +30,7 @@ public class EndGame : MonoBehaviour {
             Controller.instance.HideControllers.SetActive(false);
             CarController.instance.rb.constraints = RigidbodyConstraints2D.FreezePositionX;
         }
-        if(col.tag == "levelcompleted")
+        if(col.tag == "levelcompleted" && cmplt == false)
         {
             FindObjectOfType<Audiomanager>().stop("EngineSound");
             FindObjectOfType<Audiomanager>().stop("CarSound");
@@ -143,7 +143,7 @@ public class EndGame : MonoBehaviour {
         {
             if(Social.localUser.authenticated) PlayGameScript.UnlockAchievement("ACHIEVEMENT_ID_PLACEHOLDER_5");
         }
-        else if(PlayerPrefs.GetInt("Coins") >= 5000)
+        if(PlayerPrefs.GetInt("Coins") >= 5000)
         {
             if(Social.localUser.authenticated) PlayGameScript.UnlockAchievement("ACHIEVEMENT_ID_PLACEHOLDER_COINS");
         }

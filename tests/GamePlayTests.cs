@@ -121,6 +121,9 @@ public class GamePlayTests : GameTest
         Assert.Equal(7, PlayerPrefs.GetInt("totalLevelReached"));
         Assert.Equal(new[] { "ACHIEVEMENT_ID_PLACEHOLDER_5" }, Social.achievements);
         Assert.Equal(100 + distance, Social.scores["LEADERBOARD_ID_PLACEHOLDER_DISTANCE"]);
+        Run("touch levelcompleted");
+        Assert.Equal(new[] { 100 + distance, 3, 3 }, new[] { PlayerPrefs.GetInt("Totaldistance"), PlayerPrefs.GetInt("GrassReached"), PlayerPrefs.GetInt("Level") });
+        Assert.Single(Social.achievements);
     }
 
     [Fact]
@@ -130,13 +133,13 @@ public class GamePlayTests : GameTest
         EndGame.instance.achivment();
         Assert.Empty(Social.achievements);
         Social.localUser.Authenticate(success => { });
-        foreach ((int levels, int coins, string tier) in new[] { (60, 0, "60"), (59, 0, "50"), (45, 9000, "40"), (30, 0, "30"), (29, 0, "20"), (10, 0, "10"), (9, 0, "5"), (4, 5000, "COINS"), (4, 4999, null) })
+        foreach ((int levels, int coins, string tiers) in new[] { (60, 0, "60"), (59, 0, "50"), (45, 9000, "40 COINS"), (30, 0, "30"), (29, 0, "20"), (10, 0, "10"), (9, 0, "5"), (4, 5000, "COINS"), (4, 4999, "") })
         {
             Social.achievements.Clear();
             PlayerPrefs.SetInt("totalLevelReached", levels);
             PlayerPrefs.SetInt("Coins", coins);
             EndGame.instance.achivment();
-            Assert.Equal(tier == null ? new string[0] : new[] { "ACHIEVEMENT_ID_PLACEHOLDER_" + tier }, Social.achievements);
+            Assert.Equal(tiers.Split(' ', System.StringSplitOptions.RemoveEmptyEntries).Select(t => "ACHIEVEMENT_ID_PLACEHOLDER_" + t), Social.achievements);
         }
     }
 

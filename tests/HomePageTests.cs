@@ -13,6 +13,7 @@ public class HomePageTests : GameTest
     public void MenuOpensThemePageAndBackKeyWalksToExit()
     {
         Open("HomePage", "Coins=70");
+        Run("frames", "frames ten", "click UiManager", "key", "key escape", "touch");
         Assert.True(Playing("Theme"));
         Assert.True(Social.localUser.authenticated);
         Run("click UiManager enviromentUnlockPanel");
