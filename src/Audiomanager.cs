@@ -19,32 +19,32 @@ public class Audiomanager : MonoBehaviour
     }
     public void play(string name)
     {
-        Sound sound = Array.Find(sounds, (Sound) => Sound.name == name);
+        Sound sound = Array.Find(sounds, item => item.name == name);
         sound.source.Play();
     }
     public void stop(string name)
     {
-        Sound sound = Array.Find(sounds, (Sound) => Sound.name == name);
+        Sound sound = Array.Find(sounds, item => item.name == name);
         sound.source.Stop();
     }
     public void pause(string name)
     {
-        Sound sound = Array.Find(sounds, (Sound) => Sound.name == name);
+        Sound sound = Array.Find(sounds, item => item.name == name);
         sound.source.Pause();
     }
     public void unPause(string name)
     {
-        Sound sound = Array.Find(sounds, (Sound) => Sound.name == name);
+        Sound sound = Array.Find(sounds, item => item.name == name);
         sound.source.UnPause();
     }
     public void mute(string name)
     {
-        Sound sound = Array.Find(sounds, (Sound) => Sound.name == name);
+        Sound sound = Array.Find(sounds, item => item.name == name);
         sound.source.volume=0;
     }
     public void unmute(string name)
     {
-        Sound sound = Array.Find(sounds, (Sound) => Sound.name == name);
+        Sound sound = Array.Find(sounds, item => item.name == name);
         sound.source.volume = sound.volume;
     }
 

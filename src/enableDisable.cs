@@ -9,7 +9,6 @@ public class enableDisable : MonoBehaviour
     int count;
     void Start()
     {
-        Button btn = mybutton.GetComponent<Button>();
         Manager();
     }
     public void change()

@@ -11,7 +11,6 @@ public class enabledisablesound : MonoBehaviour
 
     void Start()
     {
-        Button btn = mybutton.GetComponent<Button>();
         Manager();
     }
     public void change()

@@ -20,7 +20,7 @@ public class homepageprogressbar : MonoBehaviour
         if(currentAmount < 100f)
         {
             currentAmount += speed * Time.deltaTime;
-            text.text = ((int)currentAmount).ToString()+("%").ToString();
+            text.text = ((int)currentAmount).ToString()+"%";
             loadingBar.GetComponent<Image>().fillAmount = currentAmount / 100;
 
         }else{
