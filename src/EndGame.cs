@@ -52,38 +52,38 @@ public class EndGame : MonoBehaviour {
             Controller.instance.levelCompleted.text="Level : "+(PlayerPrefs.GetInt("Level")+ 1).ToString();
             CarController.instance.rb.constraints = RigidbodyConstraints2D.FreezeAll;
             if(PlayerPrefs.GetInt("Themeselected") == 0){
-                int level1 = PlayerPrefs.GetInt("DesertReached");
-                if(level1 == PlayerPrefs.GetInt("Level"))
+                int levelReached = PlayerPrefs.GetInt("DesertReached");
+                if(levelReached == PlayerPrefs.GetInt("Level"))
                 {
                     PlayerPrefs.SetInt("DesertReached",PlayerPrefs.GetInt("DesertReached") +1);
                 }
             }else if(PlayerPrefs.GetInt("Themeselected") == 1){
-                int level1 = PlayerPrefs.GetInt("GrassReached");
-                if(level1 == PlayerPrefs.GetInt("Level"))
+                int levelReached = PlayerPrefs.GetInt("GrassReached");
+                if(levelReached == PlayerPrefs.GetInt("Level"))
                 {
                     PlayerPrefs.SetInt("GrassReached",PlayerPrefs.GetInt("GrassReached") +1);
                 }
             }else if(PlayerPrefs.GetInt("Themeselected") == 2){
-                int level1 = PlayerPrefs.GetInt("SnowReached");
-                if(level1 == PlayerPrefs.GetInt("Level"))
+                int levelReached = PlayerPrefs.GetInt("SnowReached");
+                if(levelReached == PlayerPrefs.GetInt("Level"))
                 {
                     PlayerPrefs.SetInt("SnowReached",PlayerPrefs.GetInt("SnowReached") +1);
                 }
             }else if(PlayerPrefs.GetInt("Themeselected") == 3){
-                int level1 = PlayerPrefs.GetInt("LavaReached");
-                if(level1 == PlayerPrefs.GetInt("Level"))
+                int levelReached = PlayerPrefs.GetInt("LavaReached");
+                if(levelReached == PlayerPrefs.GetInt("Level"))
                 {
                     PlayerPrefs.SetInt("LavaReached",PlayerPrefs.GetInt("LavaReached") +1);
                 }
             }else if(PlayerPrefs.GetInt("Themeselected") == 4){
-                int level1 = PlayerPrefs.GetInt("CityReached");
-                if(level1 == PlayerPrefs.GetInt("Level"))
+                int levelReached = PlayerPrefs.GetInt("CityReached");
+                if(levelReached == PlayerPrefs.GetInt("Level"))
                 {
                     PlayerPrefs.SetInt("CityReached",PlayerPrefs.GetInt("CityReached") +1);
                 }
             }else if(PlayerPrefs.GetInt("Themeselected") == 5){
-                int level1 = PlayerPrefs.GetInt("WaterReached");
-                if(level1 == PlayerPrefs.GetInt("Level"))
+                int levelReached = PlayerPrefs.GetInt("WaterReached");
+                if(levelReached == PlayerPrefs.GetInt("Level"))
                 {
                     PlayerPrefs.SetInt("WaterReached",PlayerPrefs.GetInt("WaterReached") +1);
                 }

@@ -19,8 +19,8 @@ public class EnviromentSelection : MonoBehaviour
         {
             BackgroundList[i] = transform.GetChild(i).gameObject;
         }
-        foreach(GameObject chr in BackgroundList)
-            chr.SetActive(false);
+        foreach(GameObject background in BackgroundList)
+            background.SetActive(false);
         if(BackgroundList[index])
             BackgroundList[index].SetActive(true);
     }

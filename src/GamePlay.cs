@@ -13,8 +13,8 @@ public class GamePlay : MonoBehaviour
         {
             GameList[i] = transform.GetChild(i).gameObject;
         }
-        foreach(GameObject chr in GameList)
-            chr.SetActive(false);
+        foreach(GameObject game in GameList)
+            game.SetActive(false);
         if(GameList[index])
             GameList[index].SetActive(true);
     }

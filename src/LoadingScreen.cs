@@ -20,9 +20,9 @@ public class LoadingScreen : MonoBehaviour
     public void LoadScreenExample()
     {
         LoadScreenObj.SetActive(true);
-        StartCoroutine(LoadingScreen1());
+        StartCoroutine(LoadGamePlay());
     }
-    IEnumerator LoadingScreen1()
+    IEnumerator LoadGamePlay()
     {
         async = SceneManager.LoadSceneAsync("GamePlay");
         async.allowSceneActivation = false;

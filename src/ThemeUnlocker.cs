@@ -19,18 +19,18 @@ public class ThemeUnlocker : MonoBehaviour
     {
          for(int i=0; i<mycarmanager.Length; i++)
         {
-            ThemeManager carmanager = mycarmanager[i];
+            ThemeManager thememanager = mycarmanager[i];
            if(PlayerPrefs.GetInt("Theme"+i) == 1)
             {
                 
-                carmanager.image.SetActive(false);
-                carmanager.animator.enabled = true;
+                thememanager.image.SetActive(false);
+                thememanager.animator.enabled = true;
         
             }else
             {
                 
-                carmanager.image.SetActive(true);
-                carmanager.animator.enabled = false;
+                thememanager.image.SetActive(true);
+                thememanager.animator.enabled = false;
         
         
             }
@@ -40,9 +40,9 @@ public class ThemeUnlocker : MonoBehaviour
 
     public void releasedTheme(int a)
     {
-        ThemeManager carmanager = mycarmanager[a];
+        ThemeManager thememanager = mycarmanager[a];
         
-        if(carmanager.themeNo == a && PlayerPrefs.GetInt("Coins") >= carmanager.themePrice)
+        if(thememanager.themeNo == a && PlayerPrefs.GetInt("Coins") >= thememanager.themePrice)
         {
             if(PlayerPrefs.GetInt("Theme"+a) == 0)
             {
@@ -51,10 +51,10 @@ public class ThemeUnlocker : MonoBehaviour
                     FindObjectOfType<Audiomanager>().play("Purchase");
                 }
                 PlayerPrefs.SetInt("Theme"+a,1);
-                PlayerPrefs.SetInt("Coins",PlayerPrefs.GetInt("Coins") - carmanager.themePrice);
+                PlayerPrefs.SetInt("Coins",PlayerPrefs.GetInt("Coins") - thememanager.themePrice);
                 UiManager.instance.enviromentLeftCoins.text = "Total Coins : "+PlayerPrefs.GetInt("Coins").ToString();
-                carmanager.image.SetActive(false);
-                carmanager.animator.enabled = true;
+                thememanager.image.SetActive(false);
+                thememanager.animator.enabled = true;
             }
             else
             {
